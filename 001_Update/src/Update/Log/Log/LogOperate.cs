@@ -14,7 +14,7 @@ namespace Update.Log.Log
     /// <summary>
     /// application error exception type name
     /// </summary>
-    private const string APPERREXCEPTIONTYPENAME="LException.AppErrException";
+    private const string APPERREXCEPTIONTYPENAME="Update.Log.LException.AppErrException";
 
     /// <summary>
     /// log xml info
@@ -23,7 +23,7 @@ namespace Update.Log.Log
     /// <summary>
     /// main path, remember write LAST '\'
     /// </summary>
-    private string m_sMainPath= Environment.GetFolderPath(Environment.SpecialFolder.Personal)+ @"\Fafa\log\update";
+    private string m_sMainPath= Environment.GetFolderPath(Environment.SpecialFolder.Personal)+ @"\Fafa\log\update\";
     /// <summary>
     /// sleep time before try again(ms)
     /// </summary>
@@ -60,7 +60,7 @@ namespace Update.Log.Log
       }
       
       // The path ends with a backslash because Write appends the month folder straight onto it; a
-      // null or empty name keeps the default path, which ends without a backslash.
+      // null or empty name keeps the default path, which ends with one too.
       m_sMainPath=Environment.GetFolderPath(Environment.SpecialFolder.Personal)+@"\FaFa\log\"+p_sDirectory.Trim()+@"\";
     }
 
@@ -76,10 +76,10 @@ namespace Update.Log.Log
         // Each setting is read in order, and the first missing node or bad number stops the rest
         // with no error, so the earlier values stay changed and the later ones keep their old
         // values.
-        m_sMainPath=@".\"+p_nd.SelectSingleNode("MainPath").Value.Trim()+@"\";
-        m_iSleepTime=Int32.Parse(p_nd.SelectSingleNode("SleepTime").Value);
-        m_iTryCnt=Int32.Parse(p_nd.SelectSingleNode("TryCnt").Value);
-        m_iTempTryCnt=Int32.Parse(p_nd.SelectSingleNode("TempTryCnt").Value);
+        m_sMainPath=@".\"+p_nd.SelectSingleNode("MainPath").InnerText.Trim()+@"\";
+        m_iSleepTime=Int32.Parse(p_nd.SelectSingleNode("SleepTime").InnerText);
+        m_iTryCnt=Int32.Parse(p_nd.SelectSingleNode("TryCnt").InnerText);
+        m_iTempTryCnt=Int32.Parse(p_nd.SelectSingleNode("TempTryCnt").InnerText);
       }
       catch(Exception)
       {
