@@ -46,14 +46,14 @@ namespace agsXMPP.protocol.iq.group
 		public int PageSize
 		{
 			set { SetAttribute("pagesize", value); }
-			// Defaults to 20 only when the attribute is missing; an unparsable value reads as 0,
-			// not 20, because TryParse overwrites id.
+			// Defaults to 20 when the attribute is missing or unparsable.
 			get {
 				int id = 20;
 				if(this.HasAttribute("pagesize"))
 				{
 					string strVal = this.GetAttribute("pagesize");
-					Int32.TryParse(strVal, out id);
+					if(!Int32.TryParse(strVal, out id))
+						id = 20;
 				}		
 				return id;
 			}

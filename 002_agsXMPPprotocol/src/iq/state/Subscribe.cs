@@ -13,7 +13,7 @@ namespace agsXMPP.protocol.iq.state
  
         public Subscribe()
 		{
-            this.TagName = "subscribe ";
+            this.TagName = "subscribe";
             this.Namespace = "http://im.example/namespace/userstate";//空间名称
        
         }

@@ -1,0 +1,10 @@
+namespace agsXMPP.protocol.client
+{
+    public enum IqType
+    {
+        get,
+        set,
+        result,
+        error
+    }
+}

@@ -1,0 +1,10 @@
+namespace agsXMPP.protocol.client
+{
+    public enum PresenceType
+    {
+        subscribe,
+        subscribed,
+        unsubscribe,
+        unsubscribed
+    }
+}

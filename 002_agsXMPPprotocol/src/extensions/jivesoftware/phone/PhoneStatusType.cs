@@ -1,0 +1,10 @@
+namespace agsXMPP.protocol.extensions.jivesoftware.phone
+{
+    /// <summary>
+    /// values of phone-status's status attribute
+    /// </summary>
+    public enum PhoneStatusType
+    {
+        OPEN
+    }
+}
