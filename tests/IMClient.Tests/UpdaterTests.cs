@@ -30,6 +30,8 @@ public class UpdaterTests
         string key = "IMUpdateTest" + Guid.NewGuid().ToString("N");
         File.WriteAllText(Path.Combine(dir, "old.txt"), "old");
         File.WriteAllText(Path.Combine(dir, "app.dll"), "old app");
+        Directory.CreateDirectory(Path.Combine(dir, "Update"));
+        File.WriteAllText(Path.Combine(dir, "Update", "stale.tmp"), "from a failed update");
         using (HttpFiles http = new HttpFiles())
         {
             http.Put("a.dll", "new a");
@@ -63,6 +65,7 @@ public class UpdaterTests
         Assert.Equal("new app", File.ReadAllText(Path.Combine(dir, "app.dll")));
         Assert.Equal("apk", File.ReadAllText(Path.Combine(dir, "apk", "client.apk")));
         Assert.False(File.Exists(Path.Combine(dir, "old.txt")));
+        Assert.False(File.Exists(Path.Combine(dir, "Update", "stale.tmp")));
         Assert.False(File.Exists(Path.Combine(dir, "Update", "setup.sh")));
         Assert.False(File.Exists(Path.Combine(dir, "Update", "list.txt")));
         Assert.Contains(@"needClose|" + "http://", File.ReadAllText(Path.Combine(dir, "nc.ini")));
