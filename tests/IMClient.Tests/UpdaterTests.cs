@@ -1,4 +1,5 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -23,6 +24,17 @@ public class UpdaterTests
         return dir;
     }
 
+    /// <summary>a small program that writes the file at <paramref name="trace"/> when it runs</summary>
+    static byte[] CompileTraceWriter(string trace)
+    {
+        string exe = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".exe");
+        CompilerResults built = CodeDomProvider.CreateProvider("CSharp").CompileAssemblyFromSource(
+            new CompilerParameters { GenerateExecutable = true, OutputAssembly = exe },
+            "class Setup { static void Main() { System.IO.File.WriteAllText(@\"" + trace + "\", \"ran\"); } }");
+        Assert.Empty(built.Errors);
+        return File.ReadAllBytes(exe);
+    }
+
     [Fact]
     public void UpdateDownloadsTheListAndItsFilesAppliesEveryEntryAndRestartsTheClient()
     {
@@ -36,7 +48,7 @@ public class UpdaterTests
         {
             http.Put("a.dll", "new a");
             http.Put("app.dll", "new app");
-            http.Put("setup.sh", "#!/bin/sh\n");
+            http.Files["setup.exe"] = CompileTraceWriter(Path.Combine(dir, "setup-ran"));
             http.Put("c.dll", "cancelled");
             http.Put("client.apk", "apk");
             string r = http.Root;
@@ -44,7 +56,7 @@ public class UpdaterTests
                 "add|" + r + @"a.dll|\Update\a.dll.tmp|\plugins\new\a.dll",
                 "update|" + r + @"app.dll|\Update\app.dll.tmp|\app.dll",
                 @"del|||\old.txt",
-                "run|" + r + @"setup.sh|\Update\setup.sh|\setup.sh",
+                "run|" + r + @"setup.exe|\Update\setup.exe|\setup.exe",
                 "needClose|" + r + @"a.dll|\Update\nc.tmp|\IM.exe",
                 @"reg|\SOFTWARE\" + key + @"\Version||2.0.1",
                 "Cancel|" + r + @"c.dll|\Update\c.dll.tmp|\c.dll",
@@ -66,7 +78,8 @@ public class UpdaterTests
         Assert.Equal("apk", File.ReadAllText(Path.Combine(dir, "apk", "client.apk")));
         Assert.False(File.Exists(Path.Combine(dir, "old.txt")));
         Assert.False(File.Exists(Path.Combine(dir, "Update", "stale.tmp")));
-        Assert.False(File.Exists(Path.Combine(dir, "Update", "setup.sh")));
+        Assert.Equal("ran", File.ReadAllText(Path.Combine(dir, "setup-ran")));
+        Assert.False(File.Exists(Path.Combine(dir, "Update", "setup.exe")));
         Assert.False(File.Exists(Path.Combine(dir, "Update", "list.txt")));
         Assert.Contains(@"needClose|" + "http://", File.ReadAllText(Path.Combine(dir, "nc.ini")));
         string moved = File.ReadAllText(Path.Combine(dir, "Update", "move_file.ini")).Trim();

@@ -337,7 +337,7 @@ namespace AnsyUpdate
             try
             {
                 ProcessStartInfo startInfo = new ProcessStartInfo(strPath, "");
-                System.Diagnostics.Process.Start(startInfo);
+                System.Diagnostics.Process.Start(startInfo).WaitForExit();
             }
             catch
             {
