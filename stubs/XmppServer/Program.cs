@@ -101,10 +101,7 @@ namespace XmppServer
         static void Send(NetworkStream stream, string xml)
         {
             byte[] data = Encoding.UTF8.GetBytes(xml);
-            lock (stream)
-            {
-                stream.Write(data, 0, data.Length);
-            }
+            stream.Write(data, 0, data.Length);
         }
     }
 }
