@@ -42,7 +42,7 @@ public class ConnectionTests
 
         string id = jingle.Invite("audio", Bob, Alice, new[] { "10.0.0.1", "10.0.0.2" }, new[] { 5000, 5001 },
             new[] { "host", "relay" }, null, cb, "invite");
-        XmlAssert.Same("<iq xmlns='jabber:client' type='get' id='" + id + "' to='bob@im.example' from='alice@im.example/pc'>"
+        XmlAssert.Same("<iq xmlns='jabber:client' type='set' id='" + id + "' to='bob@im.example' from='alice@im.example/pc'>"
             + "<jingle xmlns='urn:xmpp:jingle:1' action='session-initiate' initiator='alice@im.example/pc' sid=''>"
             + "<content creator='initiator' name='voice'>"
             + "<description xmlns='urn:xmpp:jingle:apps:rtp:1' media='audio'><payload-type id='103' name='ISAC/16000'/></description>"
@@ -81,14 +81,16 @@ public class ConnectionTests
         AutoResetEvent called = new AutoResetEvent(false);
         jingle.Decline(Bob, "d-1", Alice, (sender, iq, data) => called.Set(), null, "busy");
         jingle.Decline(Bob, "d-2", Alice, "busy");
-        jingle.End(Bob, "e-1", Alice, "done");
+        // with no sender, neither from nor initiator is written
+        jingle.End(Bob, "e-1", null, "done");
 
         var stanzas = server.Stanzas(3);
         string head = "<iq xmlns='jabber:client' type='set' id='{0}' to='bob@im.example' from='alice@im.example/pc'>"
-            + "<jingle xmlns='urn:xmpp:jingle:1' action='session-accept' initiator='alice@im.example/pc' sid=''>";
+            + "<jingle xmlns='urn:xmpp:jingle:1' action='session-terminate' initiator='alice@im.example/pc' sid=''>";
         XmlAssert.Same(string.Format(head, "d-1") + "<reason><decline/></reason></jingle></iq>", stanzas[0]);
         XmlAssert.Same(string.Format(head, "d-2") + "<reason>busy<decline/></reason></jingle></iq>", stanzas[1]);
-        XmlAssert.Same(string.Format(head, "e-1") + "<reason><success/></reason></jingle></iq>", stanzas[2]);
+        XmlAssert.Same("<iq xmlns='jabber:client' type='set' id='e-1' to='bob@im.example'>"
+            + "<jingle xmlns='urn:xmpp:jingle:1' action='session-terminate' sid=''><reason><success/></reason></jingle></iq>", stanzas[2]);
         server.Reply("<iq type='result' id='d-1'/>");
         Assert.True(called.WaitOne(5000));
     }

@@ -27,7 +27,7 @@ namespace agsXMPP.protocol.iq.jingle
         public string Invite(string MediaType,Jid to, Jid from, string[] ips,int[] ports,string[] candtypes, string node, IqCB cb, object cbArgs)
         {
             // Returns the IQ id so the caller can match the reply to this invite.
-            JingleIq jIq = new JingleIq(IqType.get);
+            JingleIq jIq = new JingleIq(IqType.set);
             jIq.To = to;
             if (from != null)
             {
@@ -46,7 +46,7 @@ namespace agsXMPP.protocol.iq.jingle
             //JingleAction
             jingle.Action = ActionAttribute.session_initiate;
             //initiator
-            jingle.Initiator = from.ToString();
+            jingle.Initiator = from == null ? null : from.ToString();
             //sid
             jingle.Sid = Guid.NewGuid().ToString();
             //content creator
@@ -123,7 +123,7 @@ namespace agsXMPP.protocol.iq.jingle
             //JingleAction
             jingle.Action = ActionAttribute.session_accept;
             //initiator
-            jingle.Initiator = from.ToString();
+            jingle.Initiator = from == null ? null : from.ToString();
             //sid
             jingle.Sid = Guid.NewGuid().ToString();
             //content creator
@@ -188,7 +188,7 @@ namespace agsXMPP.protocol.iq.jingle
             //JingleAction
             jingle.Action = ActionAttribute.session_accept;
             //initiator
-            jingle.Initiator = from.ToString();
+            jingle.Initiator = from == null ? null : from.ToString();
             //sid
             jingle.Sid = Guid.NewGuid().ToString();
             //content creator
@@ -258,9 +258,9 @@ namespace agsXMPP.protocol.iq.jingle
             reason.Decline = decline;
 
           
-            jingle.Action = ActionAttribute.session_accept;
+            jingle.Action = ActionAttribute.session_terminate;
             //initiator
-            jingle.Initiator = from.ToString();
+            jingle.Initiator = from == null ? null : from.ToString();
             //sid
             jingle.Sid = Guid.NewGuid().ToString();
             jingle.Reason = reason;
@@ -288,9 +288,9 @@ namespace agsXMPP.protocol.iq.jingle
             reason.Decline = decline;
 
 
-            jingle.Action = ActionAttribute.session_accept;
+            jingle.Action = ActionAttribute.session_terminate;
             //initiator
-            jingle.Initiator = from.ToString();
+            jingle.Initiator = from == null ? null : from.ToString();
             //sid
             jingle.Sid = Guid.NewGuid().ToString();
             reason.Value = res;
@@ -319,9 +319,9 @@ namespace agsXMPP.protocol.iq.jingle
             reason.Success = success;
 
 
-            jingle.Action = ActionAttribute.session_accept;
+            jingle.Action = ActionAttribute.session_terminate;
             //initiator
-            jingle.Initiator = from.ToString();
+            jingle.Initiator = from == null ? null : from.ToString();
             //sid
             jingle.Sid = Guid.NewGuid().ToString();
             jingle.Reason = reason;
