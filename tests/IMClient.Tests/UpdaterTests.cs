@@ -3,7 +3,9 @@ using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using AnsyUpdate;
 using Microsoft.Win32;
 using Xunit;
@@ -149,14 +151,33 @@ public class UpdaterTests
         }
     }
 
+    /// <summary>the updater's window, with its download thread's body run by the test</summary>
+    class RunnableFrmMain : FrmMain
+    {
+        public RunnableFrmMain(string url) : base(url, "1") { }
+        public void RunNow() { Run(); }
+    }
+
     [Fact]
-    public void AListThatCannotBeDownloadedGivesNoUpdates()
+    public void AListThatCannotBeDownloadedGivesNoUpdatesAndShowsTheFailureBox()
     {
         using (HttpFiles http = new HttpFiles())
-        using (FrmMain form = new FrmMain(http.Root + "missing.txt", "1"))
+        using (RunnableFrmMain form = new RunnableFrmMain(http.Root + "missing.txt"))
         {
             Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "\\Update\\");
             Assert.Null(form.GetUpfile());
+
+            Thread run = new Thread(form.RunNow);
+            run.Start();
+            Form box = null;
+            for (int i = 0; i < 100 && box == null; i++)
+            {
+                Thread.Sleep(50);
+                box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
+            }
+            Assert.NotNull(box);
+            box.Invoke(new MethodInvoker(box.Close));
+            Assert.True(run.Join(5000));
         }
     }
 }

@@ -146,6 +146,7 @@ namespace AnsyUpdate
             List<upfileInfo> lst=GetUpfile();
             if (lst == null)
             {
+                MessageBox.Show("升级失败，请重试");
                 return;
             }
             SetPg1Max(lst.Count + 1);
@@ -341,6 +342,7 @@ namespace AnsyUpdate
             }
             catch
             {
+                throw;
             }
         }
 
@@ -459,6 +461,7 @@ namespace AnsyUpdate
                 string Pathstr = RegPath.Substring(1, RegPath.LastIndexOf(Sp));
                 while ((Num = Pathstr.IndexOf(Sp, 0)) > 0)
                 {
+                    Microsoft.Win32.RegistryKey pKey = rk;
                     Microsoft.Win32.RegistryKey sKey = rk.OpenSubKey(Pathstr.Substring(0, Num), true);
                     if (sKey == null)
                     {
@@ -468,6 +471,7 @@ namespace AnsyUpdate
                     {
                         rk = sKey;
                     }
+                    pKey.Close();
                     Pathstr = Pathstr.Substring(Num + 1);
                 }
                 if (rk != null)
@@ -479,7 +483,7 @@ namespace AnsyUpdate
             }
             catch
             {
-
+                throw;
             }
         }
         #endregion
