@@ -24,10 +24,10 @@ namespace AnsyUpdate
             this.btnCancel = new System.Windows.Forms.Button();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.LbMsg = new System.Windows.Forms.Label();
-            this.pbarNow = new System.Windows.Forms.ProgressBar();
+            this.pbarTotal = new System.Windows.Forms.ProgressBar();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.lblCurrentProgress = new System.Windows.Forms.Label();
-            this.pbarAll = new System.Windows.Forms.ProgressBar();
+            this.pbarCurrent = new System.Windows.Forms.ProgressBar();
             this.lblTotalProgress = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
@@ -73,12 +73,12 @@ namespace AnsyUpdate
             this.LbMsg.Size = new System.Drawing.Size(0, 12);
             this.LbMsg.TabIndex = 6;
             // 
-            // pbarNow
+            // pbarTotal
             // 
-            this.pbarNow.Location = new System.Drawing.Point(115, 127);
-            this.pbarNow.Name = "pbarNow";
-            this.pbarNow.Size = new System.Drawing.Size(320, 15);
-            this.pbarNow.TabIndex = 7;
+            this.pbarTotal.Location = new System.Drawing.Point(115, 127);
+            this.pbarTotal.Name = "pbarTotal";
+            this.pbarTotal.Size = new System.Drawing.Size(320, 15);
+            this.pbarTotal.TabIndex = 7;
             // 
             // pictureBox1
             // 
@@ -100,12 +100,12 @@ namespace AnsyUpdate
             this.lblCurrentProgress.Size = new System.Drawing.Size(0, 12);
             this.lblCurrentProgress.TabIndex = 10;
             // 
-            // pbarAll
+            // pbarCurrent
             // 
-            this.pbarAll.Location = new System.Drawing.Point(115, 81);
-            this.pbarAll.Name = "pbarAll";
-            this.pbarAll.Size = new System.Drawing.Size(320, 15);
-            this.pbarAll.TabIndex = 7;
+            this.pbarCurrent.Location = new System.Drawing.Point(115, 81);
+            this.pbarCurrent.Name = "pbarCurrent";
+            this.pbarCurrent.Size = new System.Drawing.Size(320, 15);
+            this.pbarCurrent.TabIndex = 7;
             // 
             // lblTotalProgress
             // 
@@ -125,8 +125,8 @@ namespace AnsyUpdate
             this.Controls.Add(this.lblTotalProgress);
             this.Controls.Add(this.lblCurrentProgress);
             this.Controls.Add(this.pictureBox1);
-            this.Controls.Add(this.pbarAll);
-            this.Controls.Add(this.pbarNow);
+            this.Controls.Add(this.pbarCurrent);
+            this.Controls.Add(this.pbarTotal);
             this.Controls.Add(this.LbMsg);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.label2);
@@ -151,10 +151,10 @@ namespace AnsyUpdate
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Timer timer1;
         private System.Windows.Forms.Label LbMsg;
-        private System.Windows.Forms.ProgressBar pbarNow;
+        private System.Windows.Forms.ProgressBar pbarTotal;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Label lblCurrentProgress;
-        private System.Windows.Forms.ProgressBar pbarAll;
+        private System.Windows.Forms.ProgressBar pbarCurrent;
         private System.Windows.Forms.Label lblTotalProgress;
     }
 }

@@ -75,65 +75,65 @@ namespace AnsyUpdate
             } 
         }
 
-        private void SetPg1Max(int max)
+        private void SetTotalMax(int max)
         {
-            if (this.pbarNow.InvokeRequired)
+            if (this.pbarTotal.InvokeRequired)
             {
-                SetAllMaxPg d = new SetAllMaxPg(SetPg1Max);
-                this.pbarNow.BeginInvoke(d, new object[] { max });
+                SetAllMaxPg d = new SetAllMaxPg(SetTotalMax);
+                this.pbarTotal.BeginInvoke(d, new object[] { max });
             }
             else
             {
-                this.pbarNow.Maximum = max;
+                this.pbarTotal.Maximum = max;
             }
         }
 
-        private void SetPg1Value(int val)
+        private void SetTotalValue(int val)
         {
-            if (this.pbarNow.InvokeRequired)
+            if (this.pbarTotal.InvokeRequired)
             {
-                SetAllMaxPg d = new SetAllMaxPg(SetPg1Value);
-                this.pbarNow.BeginInvoke(d, new object[] { val });
+                SetAllMaxPg d = new SetAllMaxPg(SetTotalValue);
+                this.pbarTotal.BeginInvoke(d, new object[] { val });
             }
             else
             {
-                this.pbarNow.Value = val;
-                if (pbarNow.Maximum > 0)
+                this.pbarTotal.Value = val;
+                if (pbarTotal.Maximum > 0)
                 {
-                    lblTotalProgress.Text = String.Format("{0:0%}", (double)val / (double)pbarNow.Maximum);
+                    lblTotalProgress.Text = String.Format("{0:0%}", (double)val / (double)pbarTotal.Maximum);
                 }
             }
         }
 
-        private void SetPg2Max(int max)
+        private void SetCurrentMax(int max)
         {
-            if (this.pbarAll.InvokeRequired)
+            if (this.pbarCurrent.InvokeRequired)
             {
-                SetAllMaxPg d = new SetAllMaxPg(SetPg2Max);
-                this.pbarAll.BeginInvoke(d, new object[] { max });
+                SetAllMaxPg d = new SetAllMaxPg(SetCurrentMax);
+                this.pbarCurrent.BeginInvoke(d, new object[] { max });
             }
             else
             {
-                if (max != pbarAll.Maximum)
+                if (max != pbarCurrent.Maximum)
                 {
-                    this.pbarAll.Maximum = max;
+                    this.pbarCurrent.Maximum = max;
                 }
             }
         }
 
-        private void SetPg2Value(int val)
+        private void SetCurrentValue(int val)
         {
-            if (this.pbarAll.InvokeRequired)
+            if (this.pbarCurrent.InvokeRequired)
             {
-                SetAllMaxPg d = new SetAllMaxPg(SetPg2Value);
-                this.pbarAll.BeginInvoke(d, new object[] { val });
+                SetAllMaxPg d = new SetAllMaxPg(SetCurrentValue);
+                this.pbarCurrent.BeginInvoke(d, new object[] { val });
             }
             else
             {
-                this.pbarAll.Value = val;
-                if (pbarAll.Maximum > 0)
+                this.pbarCurrent.Value = val;
+                if (pbarCurrent.Maximum > 0)
                 {
-                    lblCurrentProgress.Text = String.Format("{0:0%}", (double)val / (double)pbarAll.Maximum);
+                    lblCurrentProgress.Text = String.Format("{0:0%}", (double)val / (double)pbarCurrent.Maximum);
                 }
             }
         }
@@ -149,9 +149,9 @@ namespace AnsyUpdate
                 MessageBox.Show("升级失败，请重试");
                 return;
             }
-            SetPg1Max(lst.Count + 1);
+            SetTotalMax(lst.Count + 1);
             int i = 1;
-            SetPg1Value(i);
+            SetTotalValue(i);
             Uri httpUrl=null;
             int bSetMax = 0;
             try
@@ -164,8 +164,8 @@ namespace AnsyUpdate
                     {
                         break;
                     }
-                    SetPg2Value(0);
-                    SetPg2Max(0);
+                    SetCurrentValue(0);
+                    SetCurrentMax(0);
                     bSetMax = 0;
                     SetTextInfo(String.Format("下载第{0}个更新...共{1}个", i, lst.Count));
                     if (u.Deal == "del")
@@ -173,14 +173,14 @@ namespace AnsyUpdate
                         //没下载,不处理
                         SetTextInfo(String.Format("第{0}个更新下载{2}...共{1}个", i, lst.Count, "完成"));
                         Thread.Sleep(50);
-                        SetPg1Value(++i);
+                        SetTotalValue(++i);
                         continue;
                     }
                     else if (u.Deal == "reg")
                     {
                         SetTextInfo(String.Format("第{0}个更新下载{2}...共{1}个", i, lst.Count, "完成"));
                         Thread.Sleep(50);
-                        SetPg1Value(++i);
+                        SetTotalValue(++i);
                         continue;
                     }
                     httpUrl = new Uri(u.Url);
@@ -205,15 +205,15 @@ namespace AnsyUpdate
                             if (bSetMax == 0 && rs.len != 0)
                             {
                                 bSetMax = 1;
-                                SetPg2Max(rs.len);
+                                SetCurrentMax(rs.len);
                             }
-                            SetPg2Value(rs.NowLen);
+                            SetCurrentValue(rs.NowLen);
                             Thread.Sleep(10);
                         }
                     }
                     SetTextInfo(String.Format("第{0}个更新下载{2}...共{1}个", i, lst.Count, flag == true ? "完成" : "失败"));
                     Thread.Sleep(50);
-                    SetPg1Value(++i);
+                    SetTotalValue(++i);
                 }
                 if (!this.IsCancel)
                 {
