@@ -257,7 +257,7 @@ namespace AnsyUpdate
             th.Start();
         }
 
-        #region belvidex
+        #region Update
         List<upfileInfo> list = new List<upfileInfo>();
         private string strPath;
         private bool Finished ;
@@ -401,15 +401,8 @@ namespace AnsyUpdate
                             case "needClose":
                                 using (StreamWriter sw = new StreamWriter(strPath + "\\nc.ini", true, Encoding.Default))
                                 {
-                                    try
-                                    {
-                                        sw.WriteLine(upInfo.ToString());
-                                        sw.Flush();
-                                    }
-                                    finally
-                                    {
-                                        if (sw != null) { ((IDisposable)(sw)).Dispose(); }
-                                    }
+                                    sw.WriteLine(upInfo.ToString());
+                                    sw.Flush();
                                 }
                                 break;
                             case "reg":
