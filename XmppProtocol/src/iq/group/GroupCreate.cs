@@ -28,11 +28,11 @@ namespace agsXMPP.protocol.iq.group
             return gi;
         }
 
-        public void AddChild(GroupItem id)
+        public void AddChild(GroupItem item)
         {
             // The explicit base call reaches Element's own AddChild rather than this class's
             // overloads.
-            base.AddChild(id);
+            base.AddChild(item);
         }
     }
 }

@@ -94,14 +94,14 @@ namespace agsXMPP.protocol.iq.group
         {
             ElementList eList = this.SelectElements(typeof(GroupItem));
 
-            GroupItem[] rosterItems = new GroupItem[eList.Count];
+            GroupItem[] groupItems = new GroupItem[eList.Count];
             int i = 0;
             foreach (Element e in eList)
             {
-                rosterItems[i] = (GroupItem)e;
+                groupItems[i] = (GroupItem)e;
                 i++;
             }
-            return rosterItems;
+            return groupItems;
         }
 
 	}

@@ -25,7 +25,7 @@ namespace agsXMPP.protocol.iq.state
 		{
 			// The Subscribe from the field initializer becomes the query child, and Query returns
 			// that same instance.
-			base.Query = m_OrgItems;			
+			base.Query = m_Subscribe;			
 		    GenerateId();
 		}
 		
@@ -35,7 +35,7 @@ namespace agsXMPP.protocol.iq.state
 		}
 		#endregion
 		
-        private Subscribe m_OrgItems = new Subscribe();
+        private Subscribe m_Subscribe = new Subscribe();
         public Subscribe Subscribe
         {
             // The cast throws if the query child holds some other element type.
@@ -44,7 +44,7 @@ namespace agsXMPP.protocol.iq.state
 
         public Subscribe Query
         {
-            get { return m_OrgItems; }
+            get { return m_Subscribe; }
         }
 	}
 }

@@ -12,10 +12,10 @@ namespace agsXMPP.protocol.iq.chat
         /// Created once per IQ and set as its query; ResultInfo returns this same instance, so
         /// changes to it change the sent payload.
         /// </summary>
-        private ShiftInfo m_HeadLine = new ShiftInfo();
+        private ShiftInfo m_ResultInfo = new ShiftInfo();
         public ShiftResultIQ()
         {
-            this.Query = m_HeadLine;
+            this.Query = m_ResultInfo;
             GenerateId();
         }
 
@@ -32,7 +32,7 @@ namespace agsXMPP.protocol.iq.chat
 
         public ShiftInfo ResultInfo
         {
-            get { return m_HeadLine; }
+            get { return m_ResultInfo; }
         }
 	}
 
